@@ -54,7 +54,7 @@ namespace PDFapp
         public static string contcatFilepath(string filepath, string 前, string 後)
         {
             // ファイルの抽出
-            int foldEnd = filepath.LastIndexOf("\\");
+            int foldEnd = filepath.LastIndexOf(Path.DirectorySeparatorChar);
             string filename = filepath.Substring(foldEnd + 1);
             int lastIndex = filename.LastIndexOf(".pdf", StringComparison.OrdinalIgnoreCase);
             filename = filename.Substring(0, lastIndex);
@@ -74,7 +74,7 @@ namespace PDFapp
         public static FileSettings readFileSettings() 
         {
             FileSettings fileSettings = null;
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\LockLockPDFPro.xml";
+            string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Path.DirectorySeparatorChar + "LockLockPDFPro.xml";
             if (System.IO.File.Exists(path))
             {
                 System.Xml.Serialization.XmlSerializer serializer1 = new System.Xml.Serialization.XmlSerializer(typeof(FileSettings));
@@ -86,17 +86,17 @@ namespace PDFapp
             else
             {
                 fileSettings = new FileSettings();
-                Utils.saveFileSettings(fileSettings);
                 fileSettings.別名で保存 = "y";
                 fileSettings.別名付加文字列_前 = "protected_";
                 fileSettings._128bit暗号化1 = "y";
+                Utils.saveFileSettings(fileSettings);
             }
             return fileSettings;
         }
 
         public static void saveFileSettings(FileSettings fileSettings) 
         {
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\LockLockPDFPro.xml";
+            string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Path.DirectorySeparatorChar + "LockLockPDFPro.xml";
             XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(FileSettings));
             FileStream fs = new FileStream(path, FileMode.Create);
             serializer.Serialize(fs, fileSettings);
