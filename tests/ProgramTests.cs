@@ -39,7 +39,7 @@ public class ProgramTests : IDisposable
         return path;
     }
 
-    // パスワード付きの設定を保存する
+    // パスワード付きの設定を作る(保存は各テストで行う)
     static FileSettings PasswordSettings()
     {
         FileSettings fileSettings = new FileSettings();
