@@ -88,9 +88,10 @@ namespace PDFapp
 
             // 上書きできるよう元ファイルを先に読み切る
             PdfReader pdfReader = new PdfReader(File.ReadAllBytes(path));
-            FileStream fs = new FileStream(savePath, FileMode.Create);
-            PdfEncryptor.Encrypt(pdfReader, fs, fileSettings._128bit暗号化1.Equals("y"), 閲覧パスワード, 編集パスワード, permissions);
-            fs.Close();
+            // 暗号化に成功してから保存先に書く
+            MemoryStream ms = new MemoryStream();
+            PdfEncryptor.Encrypt(pdfReader, ms, fileSettings._128bit暗号化1.Equals("y"), 閲覧パスワード, 編集パスワード, permissions);
+            File.WriteAllBytes(savePath, ms.ToArray());
             Utils.Log("保存しました: " + savePath);
         }
     }

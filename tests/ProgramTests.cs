@@ -90,6 +90,19 @@ public class ProgramTests : IDisposable
         Program.Main(new[] { path });
 
         Assert.Equal(2, Directory.GetFiles(dir).Length);
+
+        // 編集パスワードだけのPDFは上書きに失敗しても元のまま残る
+        path = Path.Combine(dir, "editonly.pdf");
+        using (FileStream fs = new FileStream(path, FileMode.Create))
+        {
+            PdfEncryptor.Encrypt(new PdfReader(MakePdf("plain2.pdf")), fs, true, null, "edit", 0);
+        }
+        byte[] original = File.ReadAllBytes(path);
+        FileSettings fileSettings = PasswordSettings();
+        fileSettings.上書き = "y";
+        Utils.saveFileSettings(fileSettings);
+        Assert.ThrowsAny<Exception>(() => Program.Main(new[] { path }));
+        Assert.Equal(original, File.ReadAllBytes(path));
     }
 
     [Fact]
