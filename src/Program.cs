@@ -44,7 +44,7 @@ namespace PDFapp
             }
             else
             {
-                savePath = Utils.contcatFilepath(path, fileSettings.別名付加文字列_前, fileSettings.別名付加文字列_後);
+                savePath = Utils.concatFilepath(path, fileSettings.別名付加文字列_前, fileSettings.別名付加文字列_後);
             }
 
             string 閲覧パスワード = null;

@@ -51,7 +51,7 @@ namespace PDFapp
         }
 
         // セーブする際のファイル名に前方及び後方連結文字列を挿入した文字列といて返す。
-        public static string contcatFilepath(string filepath, string 前, string 後)
+        public static string concatFilepath(string filepath, string 前, string 後)
         {
             // ファイルの抽出
             int foldEnd = filepath.LastIndexOf(Path.DirectorySeparatorChar);

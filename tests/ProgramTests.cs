@@ -133,10 +133,10 @@ public class ProgramTests : IDisposable
     }
 
     [Fact]
-    public void ContcatFilepath_AddsPrefixAndSuffixInSameFolder()
+    public void ConcatFilepath_AddsPrefixAndSuffixInSameFolder()
     {
         string path = Path.Combine(dir, "Doc.PDF");
-        Assert.Equal(Path.Combine(dir, "pre_Doc_post.pdf"), Utils.contcatFilepath(path, "pre_", "_post"));
+        Assert.Equal(Path.Combine(dir, "pre_Doc_post.pdf"), Utils.concatFilepath(path, "pre_", "_post"));
     }
 
     [Fact]
