@@ -77,10 +77,10 @@ namespace PDFapp
             string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Path.DirectorySeparatorChar + "LockLockPDFPro.xml";
             if (System.IO.File.Exists(path))
             {
-                System.Xml.Serialization.XmlSerializer serializer1 = new System.Xml.Serialization.XmlSerializer(typeof(FileSettings));
-                FileStream fs1 = new System.IO.FileStream(path, System.IO.FileMode.Open);
-                fileSettings = (FileSettings)serializer1.Deserialize(fs1);
-                fs1.Close();
+                System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(FileSettings));
+                FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Open);
+                fileSettings = (FileSettings)serializer.Deserialize(fs);
+                fs.Close();
 
             }
             else
